@@ -1,0 +1,20 @@
+using System.Collections;
+using System;
+using UnityEngine;
+using Boo.Lang;
+
+[Serializable]
+public class DrawWaypointGizmos_Script : MonoBehaviour
+{
+	public virtual void OnDrawGizmos()
+	{
+		// GetComponentsInChildren includes this object's own Transform, so the parent gets a
+		// sphere too.
+		IEnumerator enumerator = gameObject.GetComponentsInChildren(typeof(Transform)).GetEnumerator();
+		while (enumerator.MoveNext())
+		{
+			Transform val = (Transform)enumerator.Current;
+			Gizmos.DrawSphere(val.position, 1f);
+		}
+	}
+}

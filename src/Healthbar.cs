@@ -91,8 +91,9 @@ public class Healthbar : MonoBehaviour
             lowFuel.active = true;
         }
 
-        // While below -8, Update starts a new coroutine every frame.
-        if (!(healthWidth >= -8))
+        // While below -8, Update starts a new coroutine every frame until the fuel-out ends the run,
+        // so the last one leaves time stopped.
+        if (!(healthWidth >= -8) && !Crash.game_over)
             StartCoroutine(LowFuel());
     }
 

@@ -12,6 +12,7 @@ public class LowFuelBlinking : MonoBehaviour
 
     public virtual void Start()
     {
+        Main();
     }
 
     public virtual IEnumerator Fade(float startLevel, float endLevel, float duration)
@@ -47,7 +48,7 @@ public class LowFuelBlinking : MonoBehaviour
 
     public virtual void Main()
     {
-        // The blinking repeat is set up only when Main is called.
+        // Start calls this to set up the blinking repeat.
         InvokeRepeating("Bliking", 0f, 2f);
     }
 }

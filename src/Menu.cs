@@ -67,15 +67,13 @@ else if(Application.platform == RuntimePlatform.IPhonePlayer || Application.plat
 
 }
 public void ForMouse(){
- // GetMouseButton is true on every frame the button is held, so a held click repeats the action
- // each frame, such as stepping through several cars.
- if(Input.GetMouseButton(0) && play.HitTest(Input.mousePosition)){
+ if(Input.GetMouseButtonDown(0) && play.HitTest(Input.mousePosition)){
  	ButtonSound();
  	GameObject.Find("Board").renderer.material.mainTexture = boardTexture[1];
  	HideMainMenu(); 
  	StartCoroutine(ShowCarSeclection());
 
- }else if(Input.GetMouseButton(0) && back.HitTest(Input.mousePosition)){
+ }else if(Input.GetMouseButtonDown(0) && back.HitTest(Input.mousePosition)){
  	ButtonSound();
  	carLocked.active = false;
  	carIndex = 0;
@@ -86,7 +84,7 @@ public void ForMouse(){
  	HideCarSelection();
 	StartCoroutine(ShowMainMenu());
 
- }else if(Input.GetMouseButton(0) && right.HitTest(Input.mousePosition)){
+ }else if(Input.GetMouseButtonDown(0) && right.HitTest(Input.mousePosition)){
  		ButtonSound();
 	 	if(carIndex<3){
 		 	for(var i=0;i<4;i++)
@@ -106,7 +104,7 @@ public void ForMouse(){
 			next.texture = nextText;
 			carLocked.active = false;
 		}
- }else if(Input.GetMouseButton(0) && left.HitTest(Input.mousePosition)){
+ }else if(Input.GetMouseButtonDown(0) && left.HitTest(Input.mousePosition)){
  		ButtonSound();
 		if(carIndex>0){
 		 	for(var i=0;i<4;i++)
@@ -128,7 +126,7 @@ public void ForMouse(){
 			priceText.text = "";
 			carLocked.active = false;
 		}
- }else if(Input.GetMouseButton(0) && next.HitTest(Input.mousePosition)){
+ }else if(Input.GetMouseButtonDown(0) && next.HitTest(Input.mousePosition)){
  			// Branches on the texture asset name, so the assets must stay named "next", "buy",
  			// "sound" and "sound_mute".
  			if(next.texture.name == "next"){
@@ -155,7 +153,7 @@ public void ForMouse(){
 				}else
 					StartCoroutine(NotEnoughCoins());
 				}
- }else if(Input.GetMouseButton(0) && speaker.HitTest(Input.mousePosition)){
+ }else if(Input.GetMouseButtonDown(0) && speaker.HitTest(Input.mousePosition)){
  	 	ButtonSound();
 		if(speaker.texture.name == "sound"){
 				AudioListener.pause = true;
@@ -288,11 +286,11 @@ if (Input.touchCount > 0) {
 
 }
 
-// Ended resets the tint on play, settings, left and right only; back keeps the blue tint set on
-// press.
+// Ended resets the tint that Began set on every button.
 if(touch.phase == TouchPhase.Ended){
 	play.color = Color.gray;
 	settings.color = Color.gray;
+	back.color = Color.gray;
 	left.color = Color.gray;
 	right.color = Color.gray;
 

@@ -22,6 +22,8 @@ public void Update () {
 	  if(touch.phase == TouchPhase.Began){
 	   if(next.HitTest(touch.position)){
 			Time.timeScale = 1;
+			// The gallery index follows the level loaded, so finishing it can unlock the next one.
+			Gallery.scenIndex = nextLevelNum - 1;
 			// The scene name is built from the number, so nextLevelNum 3 loads "Level3".
 			Application.LoadLevel("Level"+nextLevelNum);
 		}

@@ -287,9 +287,8 @@ if(!inTheAir){
 		!BackLeftWheel.isGrounded && !BackRightWheel.isGrounded)
 	{
 		inTheAir = true;
-		// Stored as seconds within the minute, so a jump spanning a minute boundary measures a
-		// negative duration and earns nothing.
-		jumpTime = timer%60;
+		// The take-off time, so a jump across a minute boundary measures right.
+		jumpTime = timer;
 		
 	}
 }else if(inTheAir){
@@ -297,7 +296,7 @@ if(!inTheAir){
 		BackLeftWheel.isGrounded && BackRightWheel.isGrounded)
 	{
 		inTheAir = false;
-		jumpTime = timer%60 - jumpTime;
+		jumpTime = timer - jumpTime;
 		// Under 1.5 s earns nothing; the bands are [1.5,2), [2,2.5) and from 2.5 upwards.
 		if(jumpTime <= 1.5f){
 		}else if(jumpTime >= 1.5f && jumpTime<2.0f){

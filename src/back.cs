@@ -30,6 +30,8 @@ public class back : MonoBehaviour
 					if (num4)
 					{
 						ButtonSound();
+						// Restores time, which a fuel-out leaves at 0, before leaving for the menu.
+						Time.timeScale = 1f;
 						// Loads the scene by name, so "MainMenu" must be in the build.
 						Application.LoadLevel("MainMenu");
 					}

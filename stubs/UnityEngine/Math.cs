@@ -64,8 +64,6 @@ namespace UnityEngine
             return Axis(0, 1, 0, y) * Axis(1, 0, 0, x) * Axis(0, 0, 1, z);
         }
 
-        public static Quaternion Euler(Vector3 euler) { return Euler(euler.x, euler.y, euler.z); }
-
         static Quaternion Axis(float ax, float ay, float az, float degrees)
         {
             var half = degrees * Mathf.Deg2Rad / 2;

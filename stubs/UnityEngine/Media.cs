@@ -3,7 +3,7 @@
 
 namespace UnityEngine
 {
-    public enum AndroidActivityIndicatorStyle { DontShow, Large, InversedLarge, Small, InversedSmall }
+    public enum AndroidActivityIndicatorStyle { Small }
 
     public class AudioClip : Object
     {
@@ -42,13 +42,6 @@ namespace UnityEngine
     public class Renderer : Component
     {
         public Material material = new Material();
-
-        internal override Component Clone()
-        {
-            var copy = (Renderer)base.Clone();
-            copy.material = new Material { mainTexture = material.mainTexture };
-            return copy;
-        }
     }
 
     public class ParticleEmitter : Component

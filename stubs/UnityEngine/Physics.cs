@@ -33,7 +33,7 @@ namespace UnityEngine
 
     public struct JointSpring
     {
-        public float spring, damper, targetPosition;
+        public float damper;
     }
 
     public struct WheelHit

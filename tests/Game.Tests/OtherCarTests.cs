@@ -58,6 +58,7 @@ public class OtherCarTests
         Assert.Contains("Car2: gear 1 ", Run("show"));
         Assert.Equal(3000 / 2.71f, car.FrontLeftWheel.motorTorque, 2);
         Assert.Equal(0, car.RareLeftWheel.motorTorque);
+        Assert.Equal(0.5f, Find("FLMesh").transform.position.y, 3);
         Run("wheels 300 ground", "wait 0.05");
         Assert.Contains("Car2: gear 0 ", Run("show"));
     }

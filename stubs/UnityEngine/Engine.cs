@@ -42,7 +42,7 @@ namespace UnityEngine
             builders[name] = build;
         }
 
-        public static void Record(string what)
+        internal static void Record(string what)
         {
             records.Add(what);
         }

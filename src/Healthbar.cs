@@ -42,6 +42,8 @@ public class Healthbar : MonoBehaviour
 
     private GameObject guiHealth;
 
+    private bool lowFuelRunning;
+
     public Healthbar()
     {
         healthHeight = 30;
@@ -91,14 +93,14 @@ public class Healthbar : MonoBehaviour
             lowFuel.active = true;
         }
 
-        // While below -8, Update starts a new coroutine every frame until the fuel-out ends the run,
-        // so the last one leaves time stopped.
-        if (!(healthWidth >= -8) && !Crash.game_over)
+        // While below -8, Update starts one LowFuel run at a time until the fuel-out ends the run.
+        if (!(healthWidth >= -8) && !Crash.game_over && !lowFuelRunning)
             StartCoroutine(LowFuel());
     }
 
     public virtual IEnumerator LowFuel()
     {
+        lowFuelRunning = true;
         yield return new WaitForSeconds(0.5f);
         // Half speed for 2 s gives a chance to refuel before the run ends.
         Time.timeScale = .5f;
@@ -115,6 +117,7 @@ public class Healthbar : MonoBehaviour
         }
         else
             Time.timeScale = 1f;
+        lowFuelRunning = false;
     }
 
     public virtual void reduceHealth()

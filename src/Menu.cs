@@ -75,7 +75,9 @@ public void ForMouse(){
 
  }else if(Input.GetMouseButtonDown(0) && back.HitTest(Input.mousePosition)){
  	ButtonSound();
+ 	GameObject.Find("Board").renderer.material.mainTexture = boardTexture[0];
  	carLocked.active = false;
+ 	next.texture = nextText;
  	carIndex = 0;
  	for(var i=0;i<4;i++)
 		cars[i].active = false;
@@ -103,6 +105,7 @@ public void ForMouse(){
 		else{
 			next.texture = nextText;
 			carLocked.active = false;
+			priceText.text = "";
 		}
  }else if(Input.GetMouseButtonDown(0) && left.HitTest(Input.mousePosition)){
  		ButtonSound();
@@ -145,7 +148,7 @@ public void ForMouse(){
 				 	totalCoins.text = ""+c;
 				 	PlayerPrefs.SetInt("coins",c);
 				 	carLocked.active = false;
-				 	priceText.active = false;
+				 	priceText.text = "";
 				 	next.texture = nextText;
 				 	// Saving the flag makes the car show as owned the next time it is selected.
 				 	PlayerPrefs.SetInt("car"+carIndex,1);
@@ -198,6 +201,7 @@ if (Input.touchCount > 0) {
  	ButtonSound();
  	GameObject.Find("Board").renderer.material.mainTexture = boardTexture[0];
  	carLocked.active = false;
+ 	next.texture = nextText;
  	carIndex = 0;
  	for(var i=0;i<4;i++)
 		cars[i].active = false;
@@ -264,7 +268,7 @@ if (Input.touchCount > 0) {
 				 	PlayerPrefs.SetInt("coins",c);
 				 	PlayerPrefs.SetInt("car"+carIndex,1);
 				 	carLocked.active = false;
-				 	priceText.active = false;
+				 	priceText.text = "";
 				 	next.texture = nextText;
 				Debug.Log("Buy");
 				}else

@@ -132,8 +132,10 @@ if(Input.touchCount > 0 && !finish){
 }else{
 	EngineTorque = 0;
 }
-if(Input.GetKeyDown(KeyCode.Escape))
+if(Input.GetKeyDown(KeyCode.Escape)){
+	Time.timeScale = 1.0f;
 	Application.LoadLevel("MainMenu");
+}
 
 InAirTime();
 }
@@ -276,7 +278,7 @@ public void Timer(){
 timer = (timer + Time.deltaTime);
 var minutes = Mathf.Floor(timer / 60).ToString("00");
 // Seconds wrap at 60, so 125 s shows "02:05".
-var seconds = (timer % 60).ToString("00");
+var seconds = Mathf.Floor(timer % 60).ToString("00");
 timerText.text = minutes+":"+seconds;
 }
 public void OnCollisionEnter(Collision col){
@@ -287,7 +289,7 @@ if(!inTheAir){
 		!BackLeftWheel.isGrounded && !BackRightWheel.isGrounded)
 	{
 		inTheAir = true;
-		// The take-off time, so a jump across a minute boundary measures right.
+		// Stores the take-off time.
 		jumpTime = timer;
 		
 	}
@@ -316,7 +318,7 @@ if(!inTheAir){
 
 		}else if(jumpTime >= 2.5f){
 			StartCoroutine(ShowAirTime());
-			airTime.text = "Air Time\n+100";
+			airTime.text = "Air Time\n+150";
 			collectedCoins+=150;
 			PlayerPrefs.SetInt("coins",collectedCoins);
 			AudioSource.PlayClipAtPoint(fuel_sound, new Vector3(5,1,2));

@@ -351,7 +351,7 @@ public class PlayerCar_Script1 : MonoBehaviour
 		timer += Time.deltaTime;
 		// Shown as mm:ss, e.g. 75.4 s gives "01:15".
 		string text = Mathf.Floor(timer / 60f).ToString("00");
-		string text2 = (timer % 60f).ToString("00");
+		string text2 = Mathf.Floor(timer % 60f).ToString("00");
 		timerText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ":"), text2);
 	}
 

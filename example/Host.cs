@@ -231,7 +231,7 @@ public static class Host
             s.Append(car.name + ":" + (gear == null ? "" : " gear " + gear) + " mass " + N(car.rigidbody.mass) + " velocity " + car.rigidbody.velocity + " rotation " + car.transform.eulerAngles + "\n");
             Line(s, "  wheels", car.GetComponentsInChildren(typeof(WheelCollider)).Cast<WheelCollider>()
                 .Select(w => w.name + " torque " + N(w.motorTorque) + " brake " + N(w.brakeTorque) + " steer " + N(w.steerAngle) + " radius " + N(w.radius)));
-            Line(s, "  meshes", active.Where(o => o.transform.parent == car.transform && o.name.EndsWith("Mesh"))
+            Line(s, "  meshes", car.GetComponentsInChildren(typeof(Transform)).Select(t => t.gameObject).Where(o => o.name.EndsWith("Mesh"))
                 .Select(o => o.name + " at " + o.transform.position + " rotation " + o.transform.eulerAngles));
         }
         Line(s, "turned", active.Where(o => o.GetComponent<Rotation>() != null || o.GetComponent<SwipeControl>() != null)

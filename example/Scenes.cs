@@ -248,10 +248,13 @@ public static class Scenes
         var homeScript = home.gameObject.AddComponent<Home>();
         homeScript.home = home;
         homeScript.clickSound = Clip("click");
-        var nextButton = Button("NextButton", complete, 562, 200, 100, 60, "next");
-        var next = nextButton.gameObject.AddComponent<Next>();
-        next.next = nextButton;
-        next.nextLevelNum = n + 1;
+        if (n < 8)
+        {
+            var nextButton = Button("NextButton", complete, 562, 200, 100, 60, "next");
+            var next = nextButton.gameObject.AddComponent<Next>();
+            next.next = nextButton;
+            next.nextLevelNum = n + 1;
+        }
         var completed = complete.AddComponent<LevelCompleted>();
         completed.gui = pause.gameObject;
         completed.yourTime = Text("YourTime", complete, 512, 420);
@@ -364,12 +367,14 @@ public static class Scenes
         player.RearWheel_left = wheels[2];
         player.RearWheel_right = wheels[3];
         player.GearRatio = Gears;
+        for (int i = 0; i < 4; i++)
+            Obj(WheelNames[i] + "Mesh", car).AddComponent<WheelAlignment_Script>().CorrespondingCollider = wheels[i];
 
         wheels = Car("Car4", 60, out car);
         var handling = car.AddComponent<CarHandling>();
         handling.frontWheelCollider = wheels[0];
         handling.backWheelCollider = wheels[2];
-        handling.frontWheelTransform = Obj("FrontMesh", car, -1, 0, 1.5f).transform;
-        handling.backWheelTransform = Obj("BackMesh", car, -1, 0, -1.5f).transform;
+        handling.frontWheelTransform = Obj("FrontMesh", wheels[0].gameObject).transform;
+        handling.backWheelTransform = Obj("BackMesh", wheels[2].gameObject).transform;
     }
 }

@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// A horizontal swipe band: a drag that starts inside the mouse rect (GUI coordinates, y from the
 /// top) changes value by one for each partWidth dragged, right raises, within 0..maxValue; a tap on
-/// the left or right edge strip steps it down or up. smoothValue follows value every frame.
+/// the left or right edge strip steps it down or up. From Setup on, smoothValue follows value every
+/// frame.
 /// </summary>
 [Serializable]
 public class SwipeControl : MonoBehaviour
@@ -56,13 +57,9 @@ public class SwipeControl : MonoBehaviour
 
 	public virtual void Update()
 	{
-		// Nothing set it up by its first frame, so it takes the whole screen.
+		// Takes no input until Setup.
 		if (!isSetUp)
-		{
-			SetMouseRect(new Rect(0f, 0f, Screen.width, Screen.height));
-			CalculateEdgeRectsFromMouseRect();
-			Setup();
-		}
+			return;
 		// Touches drive the mouse calls too, so one path serves both.
 		Vector2 point = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
 		if (Input.GetMouseButtonDown(0) && mouseRect.Contains(point))

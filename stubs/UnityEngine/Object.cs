@@ -135,10 +135,7 @@ namespace UnityEngine
 
         public AudioSource audio { get { return gameObject.audio; } }
         public Rigidbody rigidbody { get { return gameObject.rigidbody; } }
-        public Collider collider { get { return gameObject.collider; } }
-        public Renderer renderer { get { return gameObject.renderer; } }
         public Animation animation { get { return gameObject.animation; } }
-        public GUITexture guiTexture { get { return gameObject.guiTexture; } }
 
         internal virtual Component Clone()
         {

@@ -42,7 +42,8 @@ namespace UnityEngine
         public float sidewaysSlip;
     }
 
-    /// <summary>Keeps what scripts set; rpm, isGrounded and the ground hit are set by the host.</summary>
+    /// <summary>Keeps what scripts set; rpm, isGrounded and the ground hit are set by the host, and
+    /// the hit is handed out only while the wheel is on the ground.</summary>
     public class WheelCollider : Collider
     {
         public float motorTorque, brakeTorque, steerAngle, rpm;
@@ -54,7 +55,7 @@ namespace UnityEngine
 
         public bool GetGroundHit(out WheelHit hit)
         {
-            hit = groundHit;
+            hit = isGrounded ? groundHit : default(WheelHit);
             return isGrounded;
         }
     }

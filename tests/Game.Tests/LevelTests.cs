@@ -29,8 +29,10 @@ public class LevelTests
         Assert.Equal(0, Find("Car").transform.eulerAngles.x);
         Run("tilt 0.5", "wait 0.05");
         Assert.Equal(3 * 0.5f * 7, Find("Car").transform.eulerAngles.x, 2);
-        Run("key Escape", "wait 0.05");
+        Run("tap PauseButton", "wait 0.5", "key Escape", "wait 0.05");
         Assert.Equal("MainMenu", Application.loadedLevelName);
+        Run("tap Play", "wait 2");
+        Assert.NotNull(Find("CarLeft"));
     }
 
     [Fact]
@@ -51,8 +53,10 @@ public class LevelTests
     [Fact]
     public void TimerCountsMinutesAndSeconds()
     {
-        Start("load Level1", "wait 12.2");
-        Assert.Equal("00:12", Text("Timer"));
+        Start("load Level1", "wait 30", "enter Fuel", "wait 29.58");
+        Assert.Equal("00:59", Text("Timer"));
+        Run("wait 5");
+        Assert.Equal("01:04", Text("Timer"));
     }
 
     [Fact]
@@ -121,24 +125,22 @@ public class LevelTests
     [Fact]
     public void AirTimeBonusByFlightTime()
     {
-        Start("load Level1", "wait 0.2", "wheels 0 air", "wait 1.4", "wheels 0 ground", "wait 0.05");
+        Start("load Level1", "wait 0.2");
+        Fly("1.4");
         Assert.Equal(0, PlayerPrefs.GetInt("coins"));
-        Run("wheels 0 air", "wait 1.7", "wheels 0 ground", "wait 0.05");
+        Fly("1.7");
         Assert.Equal("Air Time\n+500", Text("AirTime"));
         Assert.Equal(500, PlayerPrefs.GetInt("coins"));
         Run("wait 1.5");
         Assert.Null(Find("AirTime"));
-        Run("wheels 0 air", "wait 2.2", "wheels 0 ground", "wait 0.05");
+        Fly("2.2");
         Assert.Equal(775, PlayerPrefs.GetInt("coins"));
-        Run("wheels 0 air", "wait 3", "wheels 0 ground", "wait 0.05");
+        Fly("3");
+        Assert.Equal("Air Time\n+150", Text("AirTime"));
         Assert.Equal(925, PlayerPrefs.GetInt("coins"));
-    }
-
-    [Fact]
-    public void AJumpAcrossAMinuteEarnsItsBonus()
-    {
-        Start("load Level1", "wait 30", "enter Fuel", "wait 29.5", "wheels 0 air", "wait 2.2", "wheels 0 ground", "wait 0.05");
-        Assert.Equal(275, PlayerPrefs.GetInt("coins"));
+        Run("wait 20", "enter Fuel", "wait 27.9");
+        Fly("2.2");
+        Assert.Equal(1200, PlayerPrefs.GetInt("coins"));
     }
 
     [Fact]
@@ -192,8 +194,8 @@ public class LevelTests
         PlayerPrefs.SetInt("LevelUnlocked", 3);
         PlayerPrefs.SetInt("min1", 1);
         PlayerPrefs.SetInt("sec1", 10);
-        Run("load Level1", "wait 8.2", "enter Finish", "wait 0.6");
-        Assert.Equal(8, PlayerPrefs.GetInt("sec1"));
+        Run("load Level1", "wait 20.2", "enter Finish", "wait 0.6");
+        Assert.Equal(20, PlayerPrefs.GetInt("sec1"));
         Assert.Equal(0, PlayerPrefs.GetInt("min1"));
         Assert.Equal(3, PlayerPrefs.GetInt("LevelUnlocked"));
         Run("tap HomeButton", "load Level1", "wait 3.2", "enter Finish", "wait 0.6");
@@ -224,9 +226,9 @@ public class LevelTests
         Start("load Level1", "wait 0.2", "enter _collider", "wait 1.1", "tap ReplayButton", "wait 0.1");
         Assert.Equal("Level1", Application.loadedLevelName);
         Assert.False(Crash.game_over);
-        Run("wait 41", "tap BackButton");
+        Run("wait 39.2", "tap BackButton", "tap Play", "wait 2");
         Assert.Equal("MainMenu", Application.loadedLevelName);
-        Assert.Equal(1f, Time.timeScale);
+        Assert.NotNull(Find("CarLeft"));
         Run("load Level1", "wait 0.2", "enter Finish", "wait 0.6", "tap HomeButton");
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Assert.Equal(1f, Time.timeScale);
@@ -269,12 +271,17 @@ public class LevelTests
         var spin = Find("FLMesh").transform.eulerAngles.x;
         Run("wait 0.5");
         Assert.Equal(spin + 30, Find("FLMesh").transform.eulerAngles.x, 1);
-        Run("wheels 0 air", "wait 0.05");
+        Run("wheels 0 air", "slip 0.9", "wait 0.05");
         Assert.Equal(5.8f - 0.9f, Find("FLMesh").transform.position.y, 3);
+        Assert.Null(Find("Skid(Clone)"));
         Run("wheels 0 ground", "slip 0.4", "wait 0.05");
         Assert.Null(Find("Skid(Clone)"));
         Run("slip 0.6", "wait 0.05");
         Assert.NotNull(Find("Skid(Clone)"));
+        Run("load TestTrack", "axis Horizontal 0.5", "wait 0.05");
+        var meshes = Find("Car3").GetComponentsInChildren(typeof(WheelAlignment_Script));
+        Assert.Equal(6, meshes[0].transform.eulerAngles.y, 3);
+        Assert.Equal(0, meshes[2].transform.eulerAngles.y, 3);
     }
 
     [Fact]

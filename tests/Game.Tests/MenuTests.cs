@@ -36,6 +36,8 @@ public class MenuTests
         Assert.Equal(0, Menu.carIndex);
         Assert.Equal("next", Texture("CarNext"));
         Assert.Equal("", Text("Price"));
+        Run("platform WindowsPlayer", "tap CarRight", "tap CarRight");
+        Assert.Equal("", Text("Price"));
     }
 
     [Fact]
@@ -56,6 +58,9 @@ public class MenuTests
         Assert.Equal(1, PlayerPrefs.GetInt("car1"));
         Assert.Null(Find("CarLocked"));
         Assert.Equal("next", Texture("CarNext"));
+        Assert.Equal("", Text("Price"));
+        Run("tap CarRight");
+        Assert.Equal("$2500", Text("Price"));
     }
 
     [Fact]
@@ -70,6 +75,11 @@ public class MenuTests
         Assert.True(Heard("anim CarNext.next2") && !Heard("anim Play.PlayButton"));
         Run("wait 1");
         Assert.True(Heard("anim Play.PlayButton") && Heard("anim Settings.settings"));
+        Run("tap Play", "wait 2", "tap CarNext");
+        Assert.True(Heard("anim Camera.cameraMove"));
+        Start("platform WindowsPlayer", "tap Play", "wait 2", "tap CarRight", "tap CarBack");
+        Assert.Equal("board0", Get<Renderer>("Board").material.mainTexture.name);
+        Assert.Equal("next", Texture("CarNext"));
     }
 
     [Fact]

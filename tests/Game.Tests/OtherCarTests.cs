@@ -31,22 +31,27 @@ public class OtherCarTests
         Start("load TestTrack", "wait 5", "enter Finish");
         Assert.Equal(3, LevelCompleted.star);
         Assert.NotNull(Find("Completed"));
+        Run("load TestTrack", "wait 85", "enter Finish");
+        Assert.Equal(3, LevelCompleted.star);
         Run("load TestTrack", "wait 95", "enter Finish");
         Assert.Equal(2, LevelCompleted.star);
         Run("load TestTrack", "wait 110", "enter Finish");
+        Assert.Equal(1, LevelCompleted.star);
+        Run("load TestTrack", "wait 155", "enter Finish");
         Assert.Equal(1, LevelCompleted.star);
     }
 
     [Fact]
     public void AirBonusGrowsWithFlightTime()
     {
-        Start("load TestTrack", "wait 0.1", "wheels 0 air", "wait 1.4", "wheels 0 ground", "wait 0.05");
+        Start("load TestTrack", "wait 0.1");
+        Fly("1.4");
         Assert.Equal(0, PlayerPrefs.GetInt("coins"));
-        Run("wheels 0 air", "wait 1.7", "wheels 0 ground", "wait 0.05");
+        Fly("1.7");
         Assert.Equal("Air Time\n+150", Text("AirTime"));
-        Run("wheels 0 air", "wait 2.2", "wheels 0 ground", "wait 0.05");
+        Fly("2.2");
         Assert.Equal(425, PlayerPrefs.GetInt("coins"));
-        Run("wheels 0 air", "wait 3", "wheels 0 ground", "wait 0.05");
+        Fly("3");
         Assert.Equal(925, PlayerPrefs.GetInt("coins"));
     }
 
@@ -88,6 +93,9 @@ public class OtherCarTests
         Assert.Equal(spin + 30, Find("BackMesh").transform.localRotation.eulerAngles.x, 1);
         Run("axis Horizontal 0", "wait 0.05");
         Assert.Equal(0, Find("Car4").transform.eulerAngles.z);
+        Run("wheels 10 air", "wait 0.05");
+        Assert.Equal(59, Find("BackMesh").transform.position.x, 3);
+        Assert.Equal(5.5f, Find("BackMesh").transform.position.y, 3);
     }
 }
 
@@ -115,6 +123,7 @@ public class SwipeTests
     {
         Start("load Swipe", "wait 0.1", "swipe 300 700 650 700 0.3", "wait 1");
         Assert.Equal(3, Control("Cube3").value);
+        Assert.True(Control("Control1").value == 0 && Control("Control2").value == 0);
         Assert.Equal(270, Find("Cube3").transform.eulerAngles.y, 0);
     }
 }

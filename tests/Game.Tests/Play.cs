@@ -29,6 +29,9 @@ public static class Play
         return output;
     }
 
+    /// <summary>All wheels off the ground for the given seconds, then down again.</summary>
+    public static void Fly(string seconds) { Run("wheels 0 air", "wait " + seconds, "wheels 0 ground", "wait 0.05"); }
+
     public static GameObject Find(string name) { return Engine.objects.Find(o => o.name == name && o.active); }
 
     public static T Get<T>(string name) where T : Component { return Find(name).GetComponent<T>(); }

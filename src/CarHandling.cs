@@ -30,7 +30,7 @@ public class CarHandling : MonoBehaviour {
 	    if (collider.GetGroundHit(out hit))
 	        wheelPos.y -= Vector3.Dot(wheelTransform.position - hit.point, this.transform.up) - collider.radius;
 	    else
-	        wheelPos = -Vector3.up * collider.suspensionDistance;
+	        wheelPos.y = -collider.suspensionDistance;
 	    
 	    wheelTransform.localPosition = wheelPos;
 	} 

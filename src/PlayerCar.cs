@@ -65,8 +65,8 @@ public class PlayerCar : MonoBehaviour {
       // With sensH at 10, a tilt of 0.1 g already reaches the clamp at ±1.
       GetAxisH = Mathf.Clamp( currentAcceletaion.x * sensH, -1, 1);
 	  // Only the rear wheels are driven. A negative vertical axis gives negative torque.
-	  RearWheel_right.motorTorque = (EngineTorque/ GearRatio[CurrentGear])*Input.GetAxis("Vertical");
-	   RearWheel_left.motorTorque = (EngineTorque/ GearRatio[CurrentGear])*Input.GetAxis("Vertical");
+	  RearWheel_right.motorTorque = (EngineTorque/ GearRatio[CurrentGear])*speedFactor*Input.GetAxis("Vertical");
+	   RearWheel_left.motorTorque = (EngineTorque/ GearRatio[CurrentGear])*speedFactor*Input.GetAxis("Vertical");
 	   
 	   // Full horizontal axis steers the front wheels 12 degrees.
 	   FrontWheel_right.steerAngle= 12*Input.GetAxis("Horizontal");

@@ -306,6 +306,7 @@ if(!inTheAir){
 			airTime.text = "Air Time\n+500";
 			collectedCoins+=500;
 			PlayerPrefs.SetInt("coins",collectedCoins);
+			coins.text = ""+collectedCoins;
 			AudioSource.PlayClipAtPoint(fuel_sound, new Vector3(5,1,2));
 
 
@@ -314,6 +315,7 @@ if(!inTheAir){
 			airTime.text = "Air Time\n+275";
 			collectedCoins+=275;
 			PlayerPrefs.SetInt("coins",collectedCoins);
+			coins.text = ""+collectedCoins;
 			AudioSource.PlayClipAtPoint(fuel_sound, new Vector3(5,1,2));
 
 		}else if(jumpTime >= 2.5f){
@@ -321,6 +323,7 @@ if(!inTheAir){
 			airTime.text = "Air Time\n+150";
 			collectedCoins+=150;
 			PlayerPrefs.SetInt("coins",collectedCoins);
+			coins.text = ""+collectedCoins;
 			AudioSource.PlayClipAtPoint(fuel_sound, new Vector3(5,1,2));
 
 		}

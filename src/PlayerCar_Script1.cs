@@ -404,6 +404,7 @@ public class PlayerCar_Script1 : MonoBehaviour
 						airTime.text = "Air Time\n+150";
 						collectedCoins = collectedCoins + 150;
 						PlayerPrefs.SetInt("coins", collectedCoins);
+						coins.text = RuntimeServices.op_Addition(string.Empty, collectedCoins);
 					}
 				}
 				bool num7 = !(jumpTime < 2f);
@@ -416,6 +417,7 @@ public class PlayerCar_Script1 : MonoBehaviour
 						airTime.text = "Air Time\n+275";
 						collectedCoins = collectedCoins + 275;
 						PlayerPrefs.SetInt("coins", collectedCoins);
+						coins.text = RuntimeServices.op_Addition(string.Empty, collectedCoins);
 					}
 				}
 				bool num9 = !(jumpTime < 2.5f);
@@ -425,6 +427,7 @@ public class PlayerCar_Script1 : MonoBehaviour
 					airTime.text = "Air Time\n+500";
 					collectedCoins = collectedCoins + 500;
 					PlayerPrefs.SetInt("coins", collectedCoins);
+					coins.text = RuntimeServices.op_Addition(string.Empty, collectedCoins);
 				}
 			}
 		}

@@ -13,8 +13,8 @@ public class DrawWaypointGizmos_Script : MonoBehaviour
 		IEnumerator enumerator = gameObject.GetComponentsInChildren(typeof(Transform)).GetEnumerator();
 		while (enumerator.MoveNext())
 		{
-			Transform val = (Transform)enumerator.Current;
-			Gizmos.DrawSphere(val.position, 1f);
+			Transform waypoint = (Transform)enumerator.Current;
+			Gizmos.DrawSphere(waypoint.position, 1f);
 		}
 	}
 }

@@ -15,32 +15,30 @@ public class Example3D : MonoBehaviour
 	public virtual IEnumerator Start()
 	{
 		mouseRect = new Rect[swipeCtrl.Length];
-		for (int num = 0; num < swipeCtrl.Length; num++)
+		for (int i = 0; i < swipeCtrl.Length; i++)
 		{
-			Vector3 val = Camera.main.WorldToScreenPoint(swipeCtrl[num].transform.position);
+			Vector3 screenPos = Camera.main.WorldToScreenPoint(swipeCtrl[i].transform.position);
 			// y is flipped because screen space starts at the bottom and GUI rects start at the
 			// top.
-			Rect val2 = (mouseRect[num] = new Rect(val.x, (float)Screen.height - val.y, 0f, 0f));
+			mouseRect[i] = new Rect(screenPos.x, Screen.height - screenPos.y, 0f, 0f);
 		}
 		// Each rect's height is the gap to the next control. The last reuses the previous height,
 		// and a lone control gets the full screen height. The loop increment always sets width to
 		// the full screen width.
-		for (int num2 = 0; num2 < swipeCtrl.Length; mouseRect[num2].width = Screen.width, num2++)
+		for (int i = 0; i < swipeCtrl.Length; mouseRect[i].width = Screen.width, i++)
 		{
-			bool num3 = swipeCtrl.Length > num2 + 1;
-			if (num3)
+			if (swipeCtrl.Length > i + 1)
 			{
-				mouseRect[num2].height = mouseRect[num2 + 1].y - mouseRect[num2].y;
+				mouseRect[i].height = mouseRect[i + 1].y - mouseRect[i].y;
 				continue;
 			}
-			bool num4 = num2 - 1 >= 0;
-			if (num4)
+			if (i - 1 >= 0)
 			{
-				mouseRect[num2].height = mouseRect[num2 - 1].height;
+				mouseRect[i].height = mouseRect[i - 1].height;
 			}
 			else
 			{
-				mouseRect[num2].height = Screen.height;
+				mouseRect[i].height = Screen.height;
 			}
 		}
 		yield return new WaitForSeconds(0.5f);
@@ -49,18 +47,16 @@ public class Example3D : MonoBehaviour
 			// Centres the rect on the control. A negative x becomes 1, e.g. a point at 300 with
 			// width 800 gives -100 and then 1.
 			mouseRect[i].x -= mouseRect[i].width * 0.5f;
-			bool num5 = !(mouseRect[i].x >= 0f);
-			if (num5)
+			if (mouseRect[i].x < 0f)
 			{
 				mouseRect[i].x = 1f;
 			}
-			bool num6 = !(mouseRect[i].width <= (float)Screen.width);
-			if (num6)
+			if (mouseRect[i].width > Screen.width)
 			{
 				mouseRect[i].width = Screen.width - 2;
 			}
 			mouseRect[i].y -= mouseRect[i].height * 0.5f;
-			swipeCtrl[i].partWidth = (float)Screen.width * 0.3f;
+			swipeCtrl[i].partWidth = Screen.width * 0.3f;
 			swipeCtrl[i].maxValue = 10;
 			swipeCtrl[i].SetMouseRect(mouseRect[i]);
 			swipeCtrl[i].CalculateEdgeRectsFromMouseRect();
@@ -70,13 +66,13 @@ public class Example3D : MonoBehaviour
 
 	public virtual void Update()
 	{
-		for (int num = 0; num < swipeCtrl.Length; num++)
+		for (int i = 0; i < swipeCtrl.Length; i++)
 		{
 			// smoothValue maps to yaw, e.g. 0.5 gives 45°.
-			float num2 = swipeCtrl[num].smoothValue * 90f;
-			Vector3 val = swipeCtrl[num].transform.eulerAngles;
-			float num3 = (val.y = num2);
-			Vector3 vector = (swipeCtrl[num].transform.eulerAngles = val);
+			float yaw = swipeCtrl[i].smoothValue * 90f;
+			Vector3 angles = swipeCtrl[i].transform.eulerAngles;
+			angles.y = yaw;
+			swipeCtrl[i].transform.eulerAngles = angles;
 		}
 	}
 }

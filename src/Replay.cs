@@ -21,16 +21,13 @@ public class Replay : MonoBehaviour
 	{
 		if (Input.touchCount > 0)
 		{
-			int num = 0;
 			Touch[] touches = Input.touches;
-			for (int num2 = touches.Length; num < num2; num++)
+			for (int i = 0, count = touches.Length; i < count; i++)
 			{
-				Touch val = touches[num];
-				bool num3 = val.phase == TouchPhase.Began;
-				if (num3)
+				Touch touch = touches[i];
+				if (touch.phase == TouchPhase.Began)
 				{
-					bool num4 = ((GUIElement)replay).HitTest(val.position);
-					if (num4)
+					if (replay.HitTest(touch.position))
 					{
 						// Time scale persists across scene loads, so it is reset before reloading
 						// after a pause.

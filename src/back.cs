@@ -18,16 +18,13 @@ public class back : MonoBehaviour
 	{
 		if (Input.touchCount > 0)
 		{
-			int num = 0;
 			Touch[] touches = Input.touches;
-			for (int num2 = touches.Length; num < num2; num++)
+			for (int i = 0, count = touches.Length; i < count; i++)
 			{
-				Touch val = touches[num];
-				bool num3 = val.phase == TouchPhase.Began;
-				if (num3)
+				Touch touch = touches[i];
+				if (touch.phase == TouchPhase.Began)
 				{
-					bool num4 = ((GUIElement)dd).HitTest(val.position);
-					if (num4)
+					if (dd.HitTest(touch.position))
 					{
 						ButtonSound();
 						// Restores time, which a fuel-out leaves at 0, before leaving for the menu.

@@ -21,18 +21,15 @@ public class pauseButton : MonoBehaviour
 	{
 		if (Input.touchCount > 0)
 		{
-			int num = 0;
 			Touch[] touches = Input.touches;
-			for (int num2 = touches.Length; num < num2; num++)
+			for (int i = 0, count = touches.Length; i < count; i++)
 			{
-				Touch val = touches[num];
-				bool num3 = val.phase == TouchPhase.Began;
-				if (num3)
+				Touch touch = touches[i];
+				if (touch.phase == TouchPhase.Began)
 				{
-					bool num4 = ((GUIElement)pause).HitTest(val.position);
-					if (num4)
+					if (pause.HitTest(touch.position))
 					{
-						StartCoroutine_Auto(Pause());
+						StartCoroutine(Pause());
 					}
 				}
 			}
@@ -42,8 +39,7 @@ public class pauseButton : MonoBehaviour
 	public virtual IEnumerator Pause()
 	{
 		// Pausing is ignored once the game is over.
-		bool num = !Crash.game_over;
-		if (num)
+		if (!Crash.game_over)
 		{
 			pauseMenu.active = true;
 			// WaitForSeconds uses scaled time, so the delay has to run before the time scale drops

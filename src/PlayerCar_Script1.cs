@@ -89,12 +89,11 @@ public class PlayerCar_Script1 : MonoBehaviour
 
 	public virtual void Start()
 	{
-		float num = -1.5f;
 		// Vector3 is a struct, so the centre of mass is copied, its y set to -1.5 and the whole
 		// value assigned back.
-		Vector3 val = rigidbody.centerOfMass;
-		val.y = num;
-		Vector3 vector = (rigidbody.centerOfMass = val);
+		Vector3 centerOfMass = rigidbody.centerOfMass;
+		centerOfMass.y = -1.5f;
+		rigidbody.centerOfMass = centerOfMass;
 		audio.clip = sound;
 		// The coin total lives in PlayerPrefs under "coins" and starts at 0 when the key is
 		// absent.
@@ -112,7 +111,7 @@ public class PlayerCar_Script1 : MonoBehaviour
 		{
 			// A new Nitrous coroutine starts every frame while isReady holds, so the push repeats
 			// until the first one clears the flag 0.09 s later.
-			StartCoroutine_Auto(Nitrous());
+			StartCoroutine(Nitrous());
 		}
 		// Drag grows with speed: 50 m/s gives drag 0.2.
 		rigidbody.drag = rigidbody.velocity.magnitude / 250f;
@@ -131,34 +130,28 @@ public class PlayerCar_Script1 : MonoBehaviour
 			FrontLeftWheel.brakeTorque = 100f;
 			FrontRightWheel.brakeTorque = 100f;
 		}
-		Touch[] touches;
 		if (!Crash.game_over)
 		{
-			bool num = Input.touchCount > 0;
-			bool flag = !finish;
-			if (num)
+			if (Input.touchCount > 0)
 			{
-				if (flag)
+				if (!finish)
 				{
-					int num2 = 0;
-					touches = Input.touches;
-					for (int num3 = touches.Length; num2 < num3; num2++)
+					Touch[] touches = Input.touches;
+					for (int i = 0, count = touches.Length; i < count; i++)
 					{
-						Touch val = touches[num2];
+						Touch touch = touches[i];
 						// Only held touches drive, and they override the axis torque above. Left
 						// of centre reverses at 0.75, right drives at 2x. A touch exactly on the
 						// centre line does nothing, and the last touch in the list wins.
-						if (val.phase == TouchPhase.Stationary)
+						if (touch.phase == TouchPhase.Stationary)
 						{
-							bool num4 = !(val.position.x >= Screen.width / 2);
-							if (num4)
+							if (touch.position.x < Screen.width / 2)
 							{
 								FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * -0.75f;
 								FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * -0.75f;
 								continue;
 							}
-							bool num5 = !(val.position.x <= Screen.width / 2);
-							if (num5)
+							if (touch.position.x > Screen.width / 2)
 							{
 								FrontLeftWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 2f;
 								FrontRightWheel.motorTorque = EngineTorque / GearRatio[CurrentGear] * 2f;
@@ -182,17 +175,15 @@ public class PlayerCar_Script1 : MonoBehaviour
 
 	public virtual void Rotate()
 	{
-		bool num = inTheAir;
 		// Tilt only rotates the car while all four wheels are off the ground. Readings within
 		// ±moveThreshold are ignored.
-		if (num)
+		if (inTheAir)
 		{
 			iPx = iPhoneInput.acceleration.x;
-			bool num2 = !(Mathf.Abs(iPx) <= moveThreshold);
-			if (num2)
+			if (Mathf.Abs(iPx) > moveThreshold)
 			{
 				float tilt = Input.acceleration.x;
-				tilt = Mathf.Clamp(tilt, (float)yMinLimit, (float)yMaxLimit);
+				tilt = Mathf.Clamp(tilt, yMinLimit, yMaxLimit);
 				// Rotates tilt × 8 degrees each frame, e.g. 0.5 turns 4°.
 				transform.Rotate(Vector3.right * tilt * 8f);
 			}
@@ -215,44 +206,31 @@ public class PlayerCar_Script1 : MonoBehaviour
 	{
 		// Upshift picks the first gear whose front-left rpm stays below MaxEngineRPM. If none
 		// qualifies, the gear is unchanged. GearRatio must not be empty.
-		bool num = !(EngineRPM < MaxEngineRPM);
-		if (num)
+		if (EngineRPM >= MaxEngineRPM)
 		{
 			int currentGear = CurrentGear;
-			int num2 = 0;
-			while (true)
+			for (int i = 0; i < GearRatio.Length; i++)
 			{
-				bool num3 = num2 < GearRatio.Length;
-				if (!num3)
+				if (FrontLeftWheel.rpm * GearRatio[i] < MaxEngineRPM)
 				{
+					currentGear = i;
 					break;
 				}
-				bool num4 = !(FrontLeftWheel.rpm * GearRatio[num2] >= MaxEngineRPM);
-				if (num4)
-				{
-					currentGear = num2;
-					break;
-				}
-				num2 += 1;
 			}
 			CurrentGear = currentGear;
 		}
 		// Downshift picks the last gear whose rpm stays above MinEngineRPM, otherwise keeps the
 		// current gear.
-		bool num5 = !(EngineRPM > MinEngineRPM);
-		if (num5)
+		if (EngineRPM <= MinEngineRPM)
 		{
 			int currentGear2 = CurrentGear;
-			int num6 = GearRatio.Length - 1;
-			while (num6 >= 0)
+			for (int j = GearRatio.Length - 1; j >= 0; j--)
 			{
-				bool num7 = !(FrontLeftWheel.rpm * GearRatio[num6] <= MinEngineRPM);
-				if (num7)
+				if (FrontLeftWheel.rpm * GearRatio[j] > MinEngineRPM)
 				{
-					currentGear2 = num6;
+					currentGear2 = j;
 					break;
 				}
-				num6 += -1;
 			}
 			CurrentGear = currentGear2;
 		}
@@ -264,14 +242,13 @@ public class PlayerCar_Script1 : MonoBehaviour
 		if (!Crash.game_over)
 		{
 			// A coin's tag is its value, and it is parsed below as the amount to add.
-			bool num = col.gameObject.tag == "5" || col.gameObject.tag == "25" || col.gameObject.tag == "100" || col.gameObject.tag == "500";
-			if (num)
+			if (col.gameObject.tag == "5" || col.gameObject.tag == "25" || col.gameObject.tag == "100" || col.gameObject.tag == "500")
 			{
 				col.gameObject.rigidbody.AddForce(0f, 300f, 0f);
 				// Disabling the collider stops the coin being counted again during the 0.75 s
 				// before it is destroyed.
 				col.gameObject.collider.enabled = false;
-				Destroy(col.gameObject, 0.75f);
+				Destroy(col.gameObject, _time);
 				sparkDestroy = (GameObject)Instantiate(spark, col.transform.position, Quaternion.identity);
 				Destroy(sparkDestroy, 1f);
 				collectedCoins = collectedCoins + int.Parse(col.gameObject.tag);
@@ -281,8 +258,7 @@ public class PlayerCar_Script1 : MonoBehaviour
 				AudioSource.PlayClipAtPoint(sound, new Vector3(5f, 1f, 2f));
 				// If the score is already showing, it blinks off for 0.1 s so a quick second
 				// pickup is visible.
-				bool num10 = score.active;
-				if (num10)
+				if (score.active)
 				{
 					score.active = false;
 					yield return new WaitForSeconds(0.1f);
@@ -299,8 +275,7 @@ public class PlayerCar_Script1 : MonoBehaviour
 			}
 			else
 			{
-				bool num12 = col.gameObject.tag == "finish";
-				if (num12)
+				if (col.gameObject.tag == "finish")
 				{
 					finish = true;
 					// game_over stops driving input and pausing once the finish is reached.
@@ -325,8 +300,7 @@ public class PlayerCar_Script1 : MonoBehaviour
 				}
 				else
 				{
-					bool num13 = col.gameObject.tag == "fuel";
-					if (num13)
+					if (col.gameObject.tag == "fuel")
 					{
 						// Refills the fuel bar and restores normal time.
 						Healthbar.healthWidth = 199;
@@ -337,8 +311,7 @@ public class PlayerCar_Script1 : MonoBehaviour
 				}
 			}
 			// Checked apart from the other tags, so a booster works whatever else the object is.
-			bool num14 = col.gameObject.tag == "booster";
-			if (num14)
+			if (col.gameObject.tag == "booster")
 			{
 				isReady = true;
 				Instantiate(noseSpark, col.gameObject.transform.position, Quaternion.identity);
@@ -350,9 +323,9 @@ public class PlayerCar_Script1 : MonoBehaviour
 	{
 		timer += Time.deltaTime;
 		// Shown as mm:ss, e.g. 75.4 s gives "01:15".
-		string text = Mathf.Floor(timer / 60f).ToString("00");
-		string text2 = Mathf.Floor(timer % 60f).ToString("00");
-		timerText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(text, ":"), text2);
+		string minutes = Mathf.Floor(timer / 60f).ToString("00");
+		string seconds = Mathf.Floor(timer % 60f).ToString("00");
+		timerText.text = RuntimeServices.op_Addition(RuntimeServices.op_Addition(minutes, ":"), seconds);
 	}
 
 	public virtual string TimeValue()
@@ -370,14 +343,11 @@ public class PlayerCar_Script1 : MonoBehaviour
 		// the flight duration.
 		if (!inTheAir && !FrontLeftWheel.isGrounded)
 		{
-			bool num = !FrontRightWheel.isGrounded;
-			if (num)
+			if (!FrontRightWheel.isGrounded)
 			{
-				bool num2 = !BackLeftWheel.isGrounded;
-				if (num2)
+				if (!BackLeftWheel.isGrounded)
 				{
-					bool num3 = !BackRightWheel.isGrounded;
-					if (num3)
+					if (!BackRightWheel.isGrounded)
 					{
 						inTheAir = true;
 						jumpTime = timer;
@@ -387,43 +357,37 @@ public class PlayerCar_Script1 : MonoBehaviour
 		}
 		if (inTheAir && FrontLeftWheel.isGrounded && FrontRightWheel.isGrounded && BackLeftWheel.isGrounded)
 		{
-			bool num4 = BackRightWheel.isGrounded;
-			if (num4)
+			if (BackRightWheel.isGrounded)
 			{
 				inTheAir = false;
 				jumpTime = timer - jumpTime;
 				// Bonus by flight time: up to 1.5 s nothing, under 2 s +150, under 2.5 s +275,
 				// otherwise +500. For example, 2.2 s earns 275.
-				bool num5 = !(jumpTime <= 1.5f);
-				if (num5)
+				if (jumpTime > 1.5f)
 				{
-					bool num6 = !(jumpTime >= 2f);
-					if (num6)
+					if (jumpTime < 2f)
 					{
-						StartCoroutine_Auto(ShowAirTime());
+						StartCoroutine(ShowAirTime());
 						airTime.text = "Air Time\n+150";
 						collectedCoins = collectedCoins + 150;
 						PlayerPrefs.SetInt("coins", collectedCoins);
 						coins.text = RuntimeServices.op_Addition(string.Empty, collectedCoins);
 					}
 				}
-				bool num7 = !(jumpTime < 2f);
-				if (num7)
+				if (jumpTime >= 2f)
 				{
-					bool num8 = !(jumpTime >= 2.5f);
-					if (num8)
+					if (jumpTime < 2.5f)
 					{
-						StartCoroutine_Auto(ShowAirTime());
+						StartCoroutine(ShowAirTime());
 						airTime.text = "Air Time\n+275";
 						collectedCoins = collectedCoins + 275;
 						PlayerPrefs.SetInt("coins", collectedCoins);
 						coins.text = RuntimeServices.op_Addition(string.Empty, collectedCoins);
 					}
 				}
-				bool num9 = !(jumpTime < 2.5f);
-				if (num9)
+				if (jumpTime >= 2.5f)
 				{
-					StartCoroutine_Auto(ShowAirTime());
+					StartCoroutine(ShowAirTime());
 					airTime.text = "Air Time\n+500";
 					collectedCoins = collectedCoins + 500;
 					PlayerPrefs.SetInt("coins", collectedCoins);

@@ -164,11 +164,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Coroutine StartCoroutine_Auto(IEnumerator routine)
-        {
-            return StartCoroutine(routine);
-        }
-
         public void InvokeRepeating(string methodName, float time, float repeatRate)
         {
             Engine.InvokeRepeating(this, methodName, time, repeatRate);

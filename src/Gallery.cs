@@ -44,10 +44,6 @@ public class Gallery : MonoBehaviour
 
     public AudioClip clickSound;
 
-    static Gallery()
-    {
-    }
-
     public virtual void Start()
     {
         // Always opens on the first level, whose prefs keys have the suffix 1.
@@ -142,17 +138,17 @@ public class Gallery : MonoBehaviour
 
     public virtual void ForMouse()
     {
-        if ((Input.GetMouseButton(0) && back.HitTest(Input.mousePosition)))
+        if (Input.GetMouseButton(0) && back.HitTest(Input.mousePosition))
         {
             ButtonSound();
             Application.LoadLevel("MainMenu");
         }
-        else if ((Input.GetMouseButton(0) && play.HitTest(Input.mousePosition)))
+        else if (Input.GetMouseButton(0) && play.HitTest(Input.mousePosition))
         {
             ButtonSound();
             // Playability is decided by the texture name, so the unlocked texture asset must be
             // named "play".
-            if ((play.texture).name == "play")
+            if (play.texture.name == "play")
             {
                 HideButtons();
                 Application.LoadLevel("Level" + (scenIndex + 1));
@@ -180,7 +176,7 @@ public class Gallery : MonoBehaviour
                     {
                         play.color = Color.blue;
                         ButtonSound();
-                        if ((play.texture).name == "play")
+                        if (play.texture.name == "play")
                         {
                             HideButtons();
                             Application.LoadLevel("Level" + (scenIndex + 1));

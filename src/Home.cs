@@ -26,7 +26,7 @@ public class Home : MonoBehaviour
 
                 if (touch.phase == TouchPhase.Began)
                 {
-                    if ((home.HitTest(touch.position)))
+                    if (home.HitTest(touch.position))
                     {
                         ButtonSound();
 						// Restores time, because level-complete and fuel-out freeze it with

@@ -13,7 +13,7 @@ public class gui : MonoBehaviour
 		GUI.backgroundColor = Color.clear;
 		// Draws the coin at half size in GUI coordinates (top-left origin): a 64×64 texture
 		// becomes 32×32.
-		GUI.DrawTexture(new Rect(coinPos.x, coinPos.y, (float)(coinTex.width / 2), (float)(coinTex.height / 2)), coinTex);
+		GUI.DrawTexture(new Rect(coinPos.x, coinPos.y, coinTex.width / 2, coinTex.height / 2), coinTex);
 	}
 
 	public virtual void Start()

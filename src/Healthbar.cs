@@ -74,7 +74,7 @@ public class Healthbar : MonoBehaviour
     {
         reduceHealth();
 
-        if (!(healthWidth <= 100))
+        if (healthWidth > 100)
         {
             foregroundTexture = greenTexture;
             lowFuel.active = false;
@@ -82,19 +82,19 @@ public class Healthbar : MonoBehaviour
 
         // Above 100 the bar is green, from 10 to 100 it is yellow, and from -8 to 10 it is red and
         // shows the low-fuel warning.
-        if (!(healthWidth >= 100) && !(healthWidth <= 10))
+        if (healthWidth < 100 && healthWidth > 10)
         {
             foregroundTexture = yellowTexture;
             lowFuel.active = false;
         }
-        if (!(healthWidth >= 10) && !(healthWidth <= -8))
+        if (healthWidth < 10 && healthWidth > -8)
         {
             foregroundTexture = redTexture;
             lowFuel.active = true;
         }
 
         // While below -8, Update starts one LowFuel run at a time until the fuel-out ends the run.
-        if (!(healthWidth >= -8) && !Crash.game_over && !lowFuelRunning)
+        if (healthWidth < -8 && !Crash.game_over && !lowFuelRunning)
             StartCoroutine(LowFuel());
     }
 
@@ -107,7 +107,7 @@ public class Healthbar : MonoBehaviour
         yield return new WaitForSeconds(2f);
         // Checked again after the wait, so fuel picked up in the meantime cancels the fuel-out and
         // restores normal speed.
-        if (!(healthWidth >= -8))
+        if (healthWidth < -8)
         {
             Time.timeScale = 0f;
             fuelOut.active = true;
@@ -122,18 +122,18 @@ public class Healthbar : MonoBehaviour
 
     public virtual void reduceHealth()
     {
-        if (!Crash.game_over && !(Time.timeScale <= 0))
+        if (!Crash.game_over && Time.timeScale > 0)
         {
             // This drains once per frame, not per second, so at 60 fps the 207 units last about 34
             // s.
-            if (!(healthWidth <= -8))
+            if (healthWidth > -8)
                 healthWidth -= .1f;
         }
     }
 
     public virtual void increaseHealth()
     {
-        if (!(healthWidth >= 199))
+        if (healthWidth < 199)
             healthWidth += 1;
     }
 

@@ -6,10 +6,6 @@ using System.Collections;
 public class LowFuelBlinking : MonoBehaviour
 {
 
-    public LowFuelBlinking()
-    {
-    }
-
     public virtual void Start()
     {
         Main();
@@ -24,9 +20,8 @@ public class LowFuelBlinking : MonoBehaviour
 
         while (t < 1.0f)
         {
-            var _alpha = Mathf.Lerp(startLevel, endLevel, t);
             var _local_color = gameObject.guiTexture.color;
-            _local_color.a = _alpha;
+            _local_color.a = Mathf.Lerp(startLevel, endLevel, t);
             gameObject.guiTexture.color = _local_color;
             // The frame time is added after yielding, so the first frame always uses exactly
             // startLevel.

@@ -285,11 +285,11 @@ public class PlayerCar_Script1 : MonoBehaviour
 					float seconds = timer % 60f;
 					// Example with best 1:30 and two-star limit 45: 1:25 gives 3 stars, 1:40 gives
 					// 2, 2:05 gives 1. Two stars need the same minute as the best.
-					if (minutes < bestMinute || (minutes == bestMinute && !(seconds > bestSeconds)))
+					if (minutes < bestMinute || (minutes == bestMinute && seconds <= bestSeconds))
 					{
 						LevelCompleted.star = 3;
 					}
-					else if (minutes == bestMinute && !(seconds <= bestSeconds) && !(seconds > bestSeconds2Stars))
+					else if (minutes == bestMinute && seconds > bestSeconds && seconds <= bestSeconds2Stars)
 					{
 						LevelCompleted.star = 2;
 					}

@@ -60,11 +60,10 @@ public class CarProperties : MonoBehaviour
         for (var i = 0; i < wheels.Length; i += 1)
         {
             wheels[i].suspensionDistance = 0.9f;
-            var damperRate = 500;
             // suspensionSpring is a struct, so it is copied, changed and assigned back; changing
             // the copy alone would do nothing.
             var spring = wheels[i].suspensionSpring;
-            spring.damper = damperRate;
+            spring.damper = 500;
             wheels[i].suspensionSpring = spring;
         }
         gameObject.rigidbody.angularDrag = 0.1f;
@@ -80,9 +79,8 @@ public class CarProperties : MonoBehaviour
         for (var i = 0; i < wheels.Length; i += 1)
         {
             wheels[i].suspensionDistance = 0.8f;
-            var damperRate = 500;
             var spring = wheels[i].suspensionSpring;
-            spring.damper = damperRate;
+            spring.damper = 500;
             wheels[i].suspensionSpring = spring;
         }
         gameObject.rigidbody.angularDrag = 0.2f;
@@ -98,26 +96,22 @@ public class CarProperties : MonoBehaviour
         for (var i = 0; i < wheels.Length; i += 1)
         {
             wheels[i].suspensionDistance = 0.7f;
-            var damperRate = 800;
             var spring = wheels[i].suspensionSpring;
-            spring.damper = damperRate;
+            spring.damper = 800;
             wheels[i].suspensionSpring = spring;
             // The collider radius and the visual wheel scale are set to the same value, 0.6, so
             // the wheels look the size they drive.
             wheels[i].radius = 0.6f;
-            var sizeX = 0.6f;
             // wheelsBody must be at least as long as wheels, because it is read with the same
             // index.
             var scaleX = wheelsBody[i].transform.localScale;
-            scaleX.x = sizeX;
+            scaleX.x = 0.6f;
             wheelsBody[i].transform.localScale = scaleX;
-            var sizeY = 0.6f;
             var scaleY = wheelsBody[i].transform.localScale;
-            scaleY.y = sizeY;
+            scaleY.y = 0.6f;
             wheelsBody[i].transform.localScale = scaleY;
-            var sizeZ = 0.6f;
             var scaleZ = wheelsBody[i].transform.localScale;
-            scaleZ.z = sizeZ;
+            scaleZ.z = 0.6f;
             wheelsBody[i].transform.localScale = scaleZ;
         }
         gameObject.rigidbody.angularDrag = 0.1f;
@@ -132,22 +126,18 @@ public class CarProperties : MonoBehaviour
         for (var i = 0; i < wheels.Length; i += 1)
         {
             wheels[i].suspensionDistance = 0.7f;
-            var damperRate = 800;
             var spring = wheels[i].suspensionSpring;
-            spring.damper = damperRate;
+            spring.damper = 800;
             wheels[i].suspensionSpring = spring;
             wheels[i].radius = 0.65f;
-            var sizeX = 0.65f;
             var scaleX = wheelsBody[i].transform.localScale;
-            scaleX.x = sizeX;
+            scaleX.x = 0.65f;
             wheelsBody[i].transform.localScale = scaleX;
-            var sizeY = 0.65f;
             var scaleY = wheelsBody[i].transform.localScale;
-            scaleY.y = sizeY;
+            scaleY.y = 0.65f;
             wheelsBody[i].transform.localScale = scaleY;
-            var sizeZ = 0.65f;
             var scaleZ = wheelsBody[i].transform.localScale;
-            scaleZ.z = sizeZ;
+            scaleZ.z = 0.65f;
             wheelsBody[i].transform.localScale = scaleZ;
         }
         gameObject.rigidbody.angularDrag = 0.4f;

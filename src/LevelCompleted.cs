@@ -41,7 +41,6 @@ public class LevelCompleted : MonoBehaviour
 
     public virtual void CalculateBestTime()
     {
-        string _best = null;
         // currLevel must match the 1-based suffix that Gallery reads.
         int _savedMinute = PlayerPrefs.GetInt("min" + currLevel);
         int _savedSec = PlayerPrefs.GetInt("sec" + currLevel);
@@ -76,7 +75,7 @@ public class LevelCompleted : MonoBehaviour
             }
         }
 
-        _best = _savedMinute.ToString("00") + ":" + _savedSec.ToString("00");
+        string _best = _savedMinute.ToString("00") + ":" + _savedSec.ToString("00");
         string _current = _min.ToString("00") + ":" + _sec.ToString("00");
 		// The best time is shown as the saved value, even when this run was slower.
 		bestTimeTxt.text = "Best Time              " + _best;

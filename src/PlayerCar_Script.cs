@@ -245,12 +245,12 @@ if( col.gameObject.tag == "5" || col.gameObject.tag == "25" || col.gameObject.ta
 }
 else if(col.gameObject.tag == "finish"){
 	finish = true;
-	var val = PlayerPrefs.GetInt("LevelUnlocked");
+	var levelUnlocked = PlayerPrefs.GetInt("LevelUnlocked");
 	// Unlocks the next level only when finishing the furthest unlocked level; replaying an earlier
 	// level changes nothing.
-	if(Gallery.scenIndex == val){
-		val+=1;
-		PlayerPrefs.SetInt("LevelUnlocked",val);
+	if(Gallery.scenIndex == levelUnlocked){
+		levelUnlocked+=1;
+		PlayerPrefs.SetInt("LevelUnlocked",levelUnlocked);
 	}
 	Crash.game_over = true;
 

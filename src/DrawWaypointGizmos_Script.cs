@@ -1,4 +1,3 @@
-using System.Collections;
 using System;
 using UnityEngine;
 using Boo.Lang;
@@ -10,10 +9,8 @@ public class DrawWaypointGizmos_Script : MonoBehaviour
 	{
 		// GetComponentsInChildren includes this object's own Transform, so the parent gets a
 		// sphere too.
-		IEnumerator enumerator = gameObject.GetComponentsInChildren(typeof(Transform)).GetEnumerator();
-		while (enumerator.MoveNext())
+		foreach (Transform waypoint in gameObject.GetComponentsInChildren(typeof(Transform)))
 		{
-			Transform waypoint = (Transform)enumerator.Current;
 			Gizmos.DrawSphere(waypoint.position, 1f);
 		}
 	}

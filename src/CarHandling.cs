@@ -57,8 +57,7 @@ public class CarHandling : MonoBehaviour {
 		// the lean snaps straight back to zero.
 		if (horizantal != 0){
 			float changed = -Input.GetAxis("Horizontal")*15;
-			Vector3 tempVector = new Vector3();
-			tempVector = this.transform.eulerAngles;
+			Vector3 tempVector = this.transform.eulerAngles;
 			tempVector.z = changed;
 			transform.eulerAngles = tempVector;
 

@@ -16,11 +16,6 @@ public class Crash : MonoBehaviour
 
     public GameObject explossion;
 
-    static Crash()
-    {
-        game_over = false;
-    }
-
     public virtual void Start()
     {
         // Resets the static flag on each scene load; static values last across LoadLevel.

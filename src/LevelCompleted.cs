@@ -21,11 +21,6 @@ public class LevelCompleted : MonoBehaviour
 
     public int currLevel;
 
-    static LevelCompleted()
-    {
-        star = 0;
-    }
-
     public virtual IEnumerator Start()
     {
         this.gui.active = false;
